@@ -1,0 +1,43 @@
+/*
+ * Starts an asynchronous scene load by name or build index. Each frame it copies the load's
+ * progress into the bar's fill, then destroys its own GameObject when loading finishes.
+ */
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Loading : MonoBehaviour {
+
+	public Image bar;
+	AsyncOperation a;
+	
+	bool isAdd;
+	// Use this for initialization
+	void Start () {
+	}
+	public void levelName(string levelName)
+	{
+		a=Application.LoadLevelAsync(levelName);
+	}
+
+	public void levelName(int levelNo)
+	{
+		a=Application.LoadLevelAsync(levelNo);
+	}
+	// Update is called once per frame
+	void Update () {
+		// Update reads a directly, so levelName must run before the first frame.
+		bar.fillAmount=a.progress;
+
+		if(a.progress>.5f && isAdd==false)
+		{
+			isAdd=true;
+		}
+
+
+
+		if(a.isDone)
+		{
+			Destroy(this.gameObject);
+		}
+	}
+}

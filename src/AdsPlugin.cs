@@ -1044,6 +1044,14 @@ public class AdsPlugin : MonoBehaviour {
 		Chartboost.cacheInterstitial (CBLocation.Default);
 		Chartboost.cacheRewardedVideo (CBLocation.Default);
 		Chartboost.didCloseInterstitial += ClosedChartboostInterstitials;
+		Chartboost.didInitialize += didInitialize;
+		Chartboost.didCacheRewardedVideo += didCacheRewardedVideo;
+		Chartboost.shouldDisplayRewardedVideo += shouldDisplayRewardedVideo;
+		Chartboost.didDisplayRewardedVideo += didDisplayRewardedVideo;
+		Chartboost.didCloseRewardedVideo += didCloseRewardedVideo;
+		Chartboost.didDismissRewardedVideo += didDismissRewardedVideo;
+		Chartboost.didClickRewardedVideo += didClickRewardedVideo;
+		Chartboost.didFailToLoadRewardedVideo += didFailToLoadRewardedVideo;
 	}
 
 

@@ -13,6 +13,7 @@ public class InitializerScript: MonoBehaviour {
 
 		if (AdsPlugin.Instance.GetCanvas() == null) {
 		}
+		goToMainMenu ();
 	}
 	
 	void goToMainMenu(){

@@ -100,9 +100,8 @@ public class IntegrationTest: MonoBehaviour {
 	
 	public void ExitGamePanel()
 	{
-		// Calls the plugin's ShowBanner, the same call as ShowBanner above.
 		if(AdsPlugin.Instance)
-			AdsPlugin.Instance.ShowBanner();
+			AdsPlugin.Instance.ExitGamePanel();
 	}
 	
 	public void ReplayButton()

@@ -65,6 +65,19 @@ public abstract class Harness : IDisposable
 		return text;
 	}
 
+	// The lines were printed since the last call, in this order.
+	protected void Printed(params string[] lines)
+	{
+		var text = Output();
+		int at = 0;
+		foreach (var line in lines)
+		{
+			at = text.IndexOf(line, at, StringComparison.Ordinal);
+			Assert.True(at >= 0, "Not printed in order: " + line + "\n" + text);
+			at += line.Length;
+		}
+	}
+
 	public void Dispose()
 	{
 		Console.SetOut(console);

@@ -176,6 +176,7 @@ public static class Scenes
 		cs.waterParticlePosition = Obj("WaterPoint", player, true, 0, 0.5f, 1);
 		cs.waterParticle = Prefab(Add<ParticleSystem>("WaterParticle", null).gameObject);
 		cs.LazerObj = Obj("Laser", player, false, 0, 0.5f, 1);
+		Add<DisableOnEnable>(cs.LazerObj).Sleeptime = 4;
 		cs.SpwanPos = Obj("SpawnPosition", player, true, 0, 0, -2);
 		Host.SetField(gun, "firePoint", Obj("FirePoint", player, true, 0, 0.6f, 1.6f).transform);
 		Host.SetField(gun, "muzzleParticle", Add<ParticleSystem>("MuzzleFlash", player, false));
@@ -246,7 +247,7 @@ public static class Scenes
 			h._HasTimer = n == 3;
 			h.Timerstart = timer;
 			h.imageCompTimer = timerFill;
-			h.speedTimer = 0.2f;
+			h.speedTimer = 1f / 60;
 			h.WinDialogue = win;
 			h.FailDialogue = fail;
 			if (n == 6) h.WaterFall = waterBtn;

@@ -885,8 +885,8 @@ public class AdsPlugin : MonoBehaviour {
 			PopUpLaunchNotificationObj.name = "MyPopup";
 			PopUpLaunchNotificationObj.transform.SetParent (CanvasObj.transform, false);
 
-			string message = "App was laucnhed with notification id: " + notificationid.ToString () + " has reward?: " + notificationmanager[notificationid].isRewarded.ToString()
-			+ " type of reward: " + notificationmanager[notificationid].TypeOfReward.ToString() + " has value: " + notificationmanager[notificationid].ValueRewards.ToString() +  " (Local Notifications)";
+			string message = "App was laucnhed with notification id: " + notificationid.ToString () + " has reward?: " + notificationmanager[notificationid - 1].isRewarded.ToString()
+			+ " type of reward: " + notificationmanager[notificationid - 1].TypeOfReward.ToString() + " has value: " + notificationmanager[notificationid - 1].ValueRewards.ToString() +  " (Local Notifications)";
 			PopUpLaunchNotificationObj.GetComponent<GenericPopUp> ().setPopUp ("Notification ", message, "OK", "ok");
 		}
 	}

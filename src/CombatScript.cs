@@ -151,7 +151,7 @@ public class CombatScript : MonoBehaviour
         Player.GetComponent<flyControl>().enabled = true;
         Player.GetComponent<flyControl>().IsFlying = true;
         anim.SetBool("Flying", true);
-        anim.SetBool("Faling", false);
+        anim.SetBool("Falling", false);
         FlyButton.SetActive(false);
         StartCoroutine("Delay");
     }

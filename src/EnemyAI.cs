@@ -50,7 +50,7 @@ public class EnemyAI : MonoBehaviour
         timer += Time.deltaTime;
         if (dis < 5 && timer >= timeBetweenBullets)
         {
-            if (NewHealthScript. currentHealth != 0)
+            if (gameObject.GetComponent<NewHealthScript>().currentHealth != 0)
             {
                 Shoot();
             }

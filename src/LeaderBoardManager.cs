@@ -40,6 +40,15 @@ public class LeaderBoardManager : MonoBehaviour {
 			GameCenterManager.OnScoreSubmitted += OnScoreSubmitted;
 		}
 	}
+
+	void OnDisable() {
+		if (hasServices) {
+			UM_GameServiceManager.OnPlayerConnected	    -= OnPlayerConnected;
+			UM_GameServiceManager.OnPlayerDisconnected  -= OnPlayerDisconnected;
+			GameCenterManager.OnAuthFinished -= OnAuthFinished;
+			GameCenterManager.OnScoreSubmitted -= OnScoreSubmitted;
+		}
+	}
 	
 	
 	

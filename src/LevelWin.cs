@@ -21,6 +21,7 @@ public class LevelWin : MonoBehaviour {
 			LevelHandler.InstanceLevelHandler.LoadingWin.SetActive(false);
 			LevelHandler.InstanceLevelHandler.imageComp.fillAmount = 0;
 			LevelHandler.InstanceLevelHandler.a = 0;
+			CancelInvoke ("InvokeLevelWin");
 
 		}
 

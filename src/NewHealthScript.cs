@@ -20,7 +20,7 @@ public class NewHealthScript : MonoBehaviour {
 	}
 
 	int startingHealth = 3;
-	public static int currentHealth = 0;
+	public int currentHealth = 0;
 
 	void Start () 
 	{

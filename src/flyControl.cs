@@ -42,7 +42,7 @@ public class flyControl : MonoBehaviour {
 		if(coll.gameObject.tag == "Grass" || coll.gameObject.tag == "Street")
 		{
 			CombatScript.Instance.anim.SetBool ("Falling", false);
-			CombatScript.Instance.anim.SetBool ("flying", false);
+			CombatScript.Instance.anim.SetBool ("Flying", false);
 			CombatScript.Instance.isgrounded = true;
 			if (IsFlying) 
 			{

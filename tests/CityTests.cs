@@ -85,10 +85,10 @@ public class CityTests : Harness
 	public void TimedLevelFailsWhenItsBarFills()
 	{
 		Level(3);
-		Frames(140);
+		Frames(1769);
 		Assert.True(Shown("TimerBar") && !Shown("FailDialogue"));
 		Output();
-		Frames(12);
+		Frames(60);
 		Assert.True(Shown("FailDialogue"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Contains("AdMob interstitial shown", Output());
@@ -131,26 +131,39 @@ public class CityTests : Harness
 		Level(6);
 		Assert.True(Shown("WaterFallButton"));
 		Assert.Equal(0, Active("Enemies"));
+		Run("move Player 0 0.9 100", "frames 30", "move Player 0 0.9 80", "frames 200");
+		Assert.False(Shown("MissionBar") || Shown("WinDialogue"));
 		Run("move Player 0 0.9 100", "frames 145");
 		Assert.False(Shown("MissionBar") || Shown("WinDialogue"));
 		Frames(60);
 		Assert.True(Shown("WinDialogue"));
 	}
 
+	// Each enemy keeps its own health: three hits kill each one, and then the win zone wins.
 	[Fact]
-	public void PunchAndKickHitTheEnemy()
+	public void PunchAndKickKillBothEnemiesThenWinZoneWins()
 	{
 		Level(1);
-		Run("move Player 0 0.9 -31.5", "send Player Punch", "frames 1");
-		Assert.True(Shown("Hand"));
-		Assert.Contains("Sound: Enemy(Clone) plays", Output());
-		Assert.Equal("TakingPunch", State("Enemy(Clone)"));
-		Assert.Equal(2, NewHealthScript.currentHealth);
-		Frames(15);
-		Assert.False(Shown("Hand"));
-		Run("send Player Kick", "frames 1");
-		Assert.True(Shown("Foot"));
-		Assert.Equal(1, NewHealthScript.currentHealth);
+		var enemies = Find("Enemies").transform;
+		foreach (var x in new[] { 0, 4 })
+		{
+			var health = enemies.GetChild(x / 4).GetComponent<NewHealthScript>();
+			Run($"move Player {x} 0.9 -31.5", "send Player Punch", "frames 1");
+			Assert.True(Shown("Hand"));
+			Assert.Contains("Sound: Enemy(Clone) plays", Output());
+			Assert.Equal("TakingPunch", health.GetComponent<Animator>().state);
+			Assert.Equal(2, health.currentHealth);
+			Frames(15);
+			Assert.False(Shown("Hand"));
+			Run("send Player Kick", "frames 1");
+			Assert.True(Shown("Foot"));
+			Assert.Equal(1, health.currentHealth);
+			Run("frames 15", "send Player Punch", "frames 76");
+			Assert.False(health.gameObject.activeSelf);
+		}
+		Assert.Equal(0, Get<LevelHandler>("Level1").enemiesCount);
+		Run("move Player 0 0.9 50", "frames 45");
+		Assert.True(Shown("WinDialogue"));
 	}
 
 	[Fact]
@@ -344,7 +357,9 @@ public class CityTests : Harness
 		Assert.True(Shown("Laser") && !Shown("MoveControls"));
 		Assert.False(Get<Button>("LaserButton").enabled);
 		Frames(3);
-		Assert.True(Shown("MoveControls") && Get<Button>("LaserButton").enabled);
+		Assert.True(Shown("MoveControls") && Get<Button>("LaserButton").enabled && !Shown("Laser"));
+		Run("send Player LazerEffect");
+		Assert.True(Shown("Laser"));
 		Run("send Player ThrowWater");
 		Assert.Equal("Standing Block Idle", State("Player"));
 		Assert.Equal("WaterPoint", Find("WaterParticle(Clone)").transform.parent.name);

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
@@ -92,11 +93,15 @@ public class ServicesTests : Harness
 	[Fact]
 	public void NotificationsAreScheduledAndALaunchFromOneShowsItsPopup()
 	{
-		Environment.SetEnvironmentVariable("LAUNCH_NOTIFICATION_ID", "1");
-		try { Frames(3); }
-		finally { Environment.SetEnvironmentVariable("LAUNCH_NOTIFICATION_ID", null); }
-		Assert.Contains("Notification ", Popups());
-		Assert.Contains("has reward?: True type of reward: Coins has value: 100", Get<Text>("PopUpMessage").text);
+		// Notification N is entry N-1: the last one too.
+		foreach (var (id, reward) in new[] { ("2", "has reward?: True type of reward: Coins has value: 100"), ("1", "has reward?: False type of reward: Cash has value: 0") })
+		{
+			Environment.SetEnvironmentVariable("LAUNCH_NOTIFICATION_ID", id);
+			try { Restart(); Frames(3); }
+			finally { Environment.SetEnvironmentVariable("LAUNCH_NOTIFICATION_ID", null); }
+			Assert.Contains("Notification ", Popups());
+			Assert.Contains(reward, Get<Text>("PopUpMessage").text);
+		}
 		Output();
 		Run("send AdsPlugin LocalNotifications");
 		Printed("Notification in 3600 s: Game: Come back and save the city!", "Notification in 86400 s: Game: Your daily reward is waiting");
@@ -183,6 +188,15 @@ public class ServicesTests : Harness
 		Printed("Popup: Player Authed: ID: G:1, Alias: Player", "Score 100 submitted to leaderboard_high_score",
 			"Leaderboard leaderboard_high_score: Player 100", "Achievements shown", "Achievements reset", "Achievement ach_kills +5",
 			"Achievement unlocked: ach_hero", "Popup: Leaderboard 100: Score: 100, Rank:1");
+	}
+
+	[Fact]
+	public void LeaderboardAnswersOnceAfterReturnToMenu()
+	{
+		Run("frames 3", "send Canvas PlayButtonClicked", "frames 5", "send Canvas HomeButtonClicked", "frames 8");
+		Output();
+		Run("send Canvas ShowLeaderBoardUI", "frames 1");
+		Assert.Single(Regex.Matches(Output(), "Popup: Leaderboard"));
 	}
 
 	[Fact]

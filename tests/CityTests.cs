@@ -145,10 +145,10 @@ public class CityTests : Harness
 	{
 		Level(1);
 		var enemies = Find("Enemies").transform;
-		foreach (var x in new[] { 0, 4 })
+		for (int i = 0; i < 2; i++)
 		{
-			var health = enemies.GetChild(x / 4).GetComponent<NewHealthScript>();
-			Run($"move Player {x} 0.9 -31.5", "send Player Punch", "frames 1");
+			var health = enemies.GetChild(i).GetComponent<NewHealthScript>();
+			Run($"move Player {4 * i} 0.9 -31.5", "send Player Punch", "frames 1");
 			Assert.True(Shown("Hand"));
 			Assert.Contains("Sound: Enemy(Clone) plays", Output());
 			Assert.Equal("TakingPunch", health.GetComponent<Animator>().state);

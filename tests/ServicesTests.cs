@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Reflection;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
@@ -196,7 +195,7 @@ public class ServicesTests : Harness
 		Run("frames 3", "send Canvas PlayButtonClicked", "frames 5", "send Canvas HomeButtonClicked", "frames 8");
 		Output();
 		Run("send Canvas ShowLeaderBoardUI", "frames 1");
-		Assert.Single(Regex.Matches(Output(), "Popup: Leaderboard"));
+		Assert.Equal(2, Output().Split("Popup: Leaderboard").Length);
 	}
 
 	[Fact]

@@ -266,7 +266,7 @@ public class AdsPlugin : MonoBehaviour {
 	{
 		
 			string gameID = null;
-			gameID = UnityAds_AndroidID;
+			gameID = Application.platform == RuntimePlatform.IPhonePlayer ? UnityAds_iOSID : UnityAds_AndroidID;
 
 			if (string.IsNullOrEmpty(gameID))
 			{
@@ -359,6 +359,8 @@ public class AdsPlugin : MonoBehaviour {
 		switch (result) {
 		case ShowResult.Finished:
 			Debug.Log ("Video completed. User rewarded credits.");
+			if (_reward != null)
+				PlayerPrefs.SetInt (_reward, PlayerPrefs.GetInt (_reward) + _value);
 
 			if (NeedPopup) {
 				GameObject PopUpObjUnity = Instantiate (PopUpObj);
@@ -392,6 +394,7 @@ public class AdsPlugin : MonoBehaviour {
 			}
 			break;
 		}
+		_reward = null;
 	}
 	#endregion
 

@@ -87,7 +87,8 @@ public class Health : MonoBehaviour
             gameObject.GetComponent<Health>().CurrentHealth -= 50 * damageMultiplier;
 
 
-            if (gameObject.GetComponent<Health>().CurrentHealth == 0)
+            //Dies on the hit that takes its health to zero or below
+            if (gameObject.GetComponent<Health>().CurrentHealth <= 0 && gameObject.GetComponent<Health>().CurrentHealth + 50 * damageMultiplier > 0)
             {
                 EnemyAI.InstanceEnemyAI.EnemyDead();
             }

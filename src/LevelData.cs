@@ -56,6 +56,7 @@ public class LevelData : MonoBehaviour
        LevelsIndication.SetActive (false);
        Levels[levelnumber].SetActive (true);
        levelnumberInlevelScript = levelnumber;
+       CancelInvoke("CallObjective");
        
     }
 

@@ -53,6 +53,17 @@ public class flyControl : MonoBehaviour {
 		}
 
 	}
+	//CharacterController.Move tells of what it hits here, not in OnCollisionEnter: a landing while flying
+	void OnControllerColliderHit(ControllerColliderHit hit)
+	{
+		if(IsFlying && (hit.gameObject.tag == "Grass" || hit.gameObject.tag == "Street"))
+		{
+			CombatScript.Instance.anim.SetBool ("Flying", false);
+			CombatScript.Instance.isgrounded = true;
+			IsFlying = false;
+			CombatScript.Instance.PlayerOnGrouneded ();
+		}
+	}
 	void OnCollisionExit(Collision collExit)
 	{
 		if(collExit.gameObject.tag == "Grass" ||collExit.gameObject.tag == "Street")

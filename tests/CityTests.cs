@@ -1,4 +1,6 @@
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -238,6 +240,11 @@ public class CityTests : Harness
 		Frames(3);
 		Assert.False(enemy);
 		Assert.Equal(1, Active("Enemies"));
+		// A damage that passes zero kills too, and only once.
+		Get<Health>("Enemy(Clone)").damageMultiplier = 3;
+		Run("send Enemy(Clone) ApplyDamage x enemy", "send Enemy(Clone) ApplyDamage x enemy");
+		Assert.Equal("Dying", State("Enemy(Clone)"));
+		Assert.Equal(0, Get<LevelHandler>("Level1").enemiesCount);
 	}
 
 	[Fact]
@@ -280,6 +287,20 @@ public class CityTests : Harness
 		Assert.True(Get<ThirdPersonUserControl>("Player").enabled && !Shown("FlyDownButton"));
 		Frames(80);
 		Assert.True(Shown("FlyButton"));
+		Run("send Player FlyingUp");
+		var bools = (Dictionary<string, bool>)typeof(Animator).GetField("bools", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Get<Animator>("Player"));
+		Assert.False(bools["Falling"]);
+	}
+
+	// Flying low into the ground's edge: the controller's hit, not a collision, lands the player there.
+	[Fact]
+	public void FlyingIntoGroundLandsThere()
+	{
+		Enter();
+		Run("move Player 0 0.9 -101.5", "frames 1", "send Player FlyingUp", "frames 15");
+		Assert.True(Shown("GroundHitEffect"));
+		Assert.False(Get<flyControl>("Player").IsFlying);
+		Assert.True(Find("Player").transform.position.z < -100.4f);
 	}
 
 	[Fact]

@@ -37,6 +37,14 @@ public class ServicesTests : Harness
 	}
 
 	[Fact]
+	public void UnityAdsOnIosStartWithTheIosGameId()
+	{
+		Application.platform = RuntimePlatform.IPhonePlayer;
+		Frames(1);
+		Assert.Contains("Initialize Unity Ads using Game ID 1234568", Output());
+	}
+
+	[Fact]
 	public void AdsShowThroughEachNetwork()
 	{
 		Run("frames 3", "send AdsPlugin HideBanner", "send AdsPlugin GamePausePanel", "send AdsPlugin HomeButton", "send AdsPlugin SpecialAdsCalling",
@@ -68,8 +76,11 @@ public class ServicesTests : Harness
 	{
 		Run("frames 3", "send MyPopup PopUpAction", "frames 1");
 		typeof(Advertisement).GetField("nextResult", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, result);
-		Run("send AdsPlugin ShowUnityAds_RewardedVideo");
+		Run("send AdsPlugin ShowUnityAds_RewardedVideo Coins 100");
 		Assert.Equal(new[] { title }, Popups());
+		// Only a finished video grants the reward, and only once.
+		Run("send AdsPlugin ShowUnityAds_RewardedVideo");
+		Assert.Equal(result == ShowResult.Finished ? 100 : 0, PlayerPrefs.GetInt("Coins"));
 	}
 
 	[Fact]

@@ -68,7 +68,7 @@ public class ButtonHandler: MonoBehaviour
             AdsPlugin.Instance.ReplayButton();
         }
         Time.timeScale = 1;
-        GameObject temp1 = Instantiate(LoadingPrefab) as GameObject;
+        GameObject temp1 = Instantiate(LoadingPrefab);
         temp1.GetComponent<Loading>().levelName("SmallCity (Touch)");
         temp1.transform.SetParent(CanvasObj.transform, false);
         
@@ -79,7 +79,7 @@ public class ButtonHandler: MonoBehaviour
     {
         ButtonClickAudio.Play();
         
-            GameObject temp1 = Instantiate(LoadingPrefab) as GameObject;
+            GameObject temp1 = Instantiate(LoadingPrefab);
             temp1.GetComponent<Loading>().levelName("SmallCity (Touch)");
             temp1.transform.SetParent(CanvasObj.transform, false);
         
@@ -89,7 +89,7 @@ public class ButtonHandler: MonoBehaviour
     public void HomeButtonClicked()
     {
         ButtonClickAudio.Play();
-            GameObject temp1 = Instantiate(LoadingPrefab) as GameObject;
+            GameObject temp1 = Instantiate(LoadingPrefab);
             temp1.GetComponent<Loading>().levelName("Main_Menu");
             temp1.transform.SetParent(CanvasObj.transform, false);
         if(AdsPlugin.Instance)

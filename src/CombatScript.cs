@@ -209,7 +209,7 @@ public class CombatScript : MonoBehaviour
     public void ThrowWater()
     {
         Player.GetComponent<Animator>().Play("Standing Block Idle");
-        particle = Instantiate(waterParticle, waterParticlePosition.transform.position, waterParticlePosition.transform.rotation) as GameObject;
+        particle = Instantiate(waterParticle, waterParticlePosition.transform.position, waterParticlePosition.transform.rotation);
         particle.transform.parent = waterParticlePosition.gameObject.transform;
     }
 

@@ -18,7 +18,7 @@ public class EnemyPoller : MonoBehaviour
     {
         for (int counter = 0; counter < EnemyAmount; counter++)
         {
-            GameObject Police = (GameObject)Instantiate(EnemyPrefab);
+            GameObject Police = Instantiate(EnemyPrefab);
             Police.transform.SetParent(this.transform);
             Police.SetActive(false);
             Enemies.Add(Police);
@@ -36,7 +36,7 @@ public class EnemyPoller : MonoBehaviour
             }
 
         }
-        GameObject enemy = (GameObject)Instantiate(EnemyPrefab);
+        GameObject enemy = Instantiate(EnemyPrefab);
         enemy.transform.SetParent(this.transform);
         Enemies.Add(enemy);
         return enemy;

@@ -94,14 +94,14 @@ public class Gun : MonoBehaviour
         {
             if (raycastHit.collider.gameObject.tag == "Human" && (raycastHit.collider != null)) // Raycast hit manages all layes//we can apply a check to detect a specific lay
             {
-                GameObject impactGo = Instantiate(impactEffect, raycastHit.point, Quaternion.LookRotation(raycastHit.normal)) as GameObject;
+                GameObject impactGo = Instantiate(impactEffect, raycastHit.point, Quaternion.LookRotation(raycastHit.normal));
                 deathsound.Play();
                 Destroy(impactGo, 2);
             }
 
             else if(raycastHit.collider.gameObject.tag == "HumanWomen" && (raycastHit.collider != null))
             {
-                GameObject impactGo = Instantiate(impactEffect, raycastHit.point, Quaternion.LookRotation(raycastHit.normal)) as GameObject;
+                GameObject impactGo = Instantiate(impactEffect, raycastHit.point, Quaternion.LookRotation(raycastHit.normal));
                 
                 girlDeathSound.Play();
                 Destroy(impactGo, 2);
@@ -109,7 +109,7 @@ public class Gun : MonoBehaviour
 
 
 
-            GameObject EffectGo = Instantiate(Effect, raycastHit.point, Quaternion.LookRotation(raycastHit.normal)) as GameObject;
+            GameObject EffectGo = Instantiate(Effect, raycastHit.point, Quaternion.LookRotation(raycastHit.normal));
 
             Destroy(EffectGo, 2);
 
@@ -119,7 +119,7 @@ public class Gun : MonoBehaviour
     public void ActiveGun()
     {
         PlayerGunPoint.gameObject.SetActive(true);
-        Instantiatedweapon = Instantiate(weapons[PlayerPrefs.GetInt("GunNumbers", 0)], PlayerGunPoint) as GameObject;
+        Instantiatedweapon = Instantiate(weapons[PlayerPrefs.GetInt("GunNumbers", 0)], PlayerGunPoint);
         Instantiatedweapon.transform.position = PlayerGunPoint.transform.position;
         DeActiveGunButton.gameObject.SetActive(true);
         ActiveGunButton.gameObject.SetActive(false);

@@ -265,8 +265,7 @@ public class AdsPlugin : MonoBehaviour {
 	public void StartUnityAds()
 	{
 		
-			string gameID = null;
-			gameID = Application.platform == RuntimePlatform.IPhonePlayer ? UnityAds_iOSID : UnityAds_AndroidID;
+			string gameID = Application.platform == RuntimePlatform.IPhonePlayer ? UnityAds_iOSID : UnityAds_AndroidID;
 
 			if (string.IsNullOrEmpty(gameID))
 			{
@@ -833,10 +832,7 @@ public class AdsPlugin : MonoBehaviour {
 
 	public string getLocalizePrice(string ProductID)
 	{
-		string price = string.Empty;
-
-		price = AndroidInAppPurchaseManager.Client.Inventory.GetProductDetails (ProductID).LocalizedPrice;
-		return price;
+		return AndroidInAppPurchaseManager.Client.Inventory.GetProductDetails (ProductID).LocalizedPrice;
 	}
 	#endregion
 	#endregion

@@ -8,7 +8,7 @@ public class Health : MonoBehaviour
 
     public const int MaxHealth = 100;
 
-    public int CurrentHealth = 100;
+    public int CurrentHealth = MaxHealth;
     public Health health;
     public GameObject DestroyEnemy;
     Animator anim;

@@ -13,10 +13,10 @@ public class InitializerScript: MonoBehaviour {
 
 		if (AdsPlugin.Instance.GetCanvas() == null) {
 		}
-		goToMainMenu ();
+		LinkServices ();
 	}
 	
-	void goToMainMenu(){
+	void LinkServices(){
 		if (AdsPlugin.Instance.hasServices) {
 			// These subscriptions exist only when the plugin has services, so both handlers stay
 			// silent otherwise.

@@ -68,9 +68,9 @@ public class ButtonHandler: MonoBehaviour
             AdsPlugin.Instance.ReplayButton();
         }
         Time.timeScale = 1;
-        GameObject temp1 = Instantiate(LoadingPrefab);
-        temp1.GetComponent<Loading>().levelName("SmallCity (Touch)");
-        temp1.transform.SetParent(CanvasObj.transform, false);
+        GameObject loadingPrefab = Instantiate(LoadingPrefab);
+        loadingPrefab.GetComponent<Loading>().levelName("SmallCity (Touch)");
+        loadingPrefab.transform.SetParent(CanvasObj.transform, false);
         
     }
 
@@ -79,9 +79,9 @@ public class ButtonHandler: MonoBehaviour
     {
         ButtonClickAudio.Play();
         
-            GameObject temp1 = Instantiate(LoadingPrefab);
-            temp1.GetComponent<Loading>().levelName("SmallCity (Touch)");
-            temp1.transform.SetParent(CanvasObj.transform, false);
+            GameObject loadingPrefab = Instantiate(LoadingPrefab);
+            loadingPrefab.GetComponent<Loading>().levelName("SmallCity (Touch)");
+            loadingPrefab.transform.SetParent(CanvasObj.transform, false);
         
 
     }
@@ -89,9 +89,9 @@ public class ButtonHandler: MonoBehaviour
     public void HomeButtonClicked()
     {
         ButtonClickAudio.Play();
-            GameObject temp1 = Instantiate(LoadingPrefab);
-            temp1.GetComponent<Loading>().levelName("Main_Menu");
-            temp1.transform.SetParent(CanvasObj.transform, false);
+            GameObject loadingPrefab = Instantiate(LoadingPrefab);
+            loadingPrefab.GetComponent<Loading>().levelName("Main_Menu");
+            loadingPrefab.transform.SetParent(CanvasObj.transform, false);
         if(AdsPlugin.Instance)
         {
             AdsPlugin.Instance.EveryLoadingScreen();

@@ -69,9 +69,9 @@ public class EnemyAI : MonoBehaviour
         timer = 0f;
         anim.SetBool("Punch", true);
 
-        GameObject m_shot = ObjectPooler.ObjectPoolerInstance.GetBullet();
-        m_shot.transform.position = m_muzzle.transform.position;
-        m_shot.transform.rotation = m_muzzle.transform.rotation;
+        GameObject shot = ObjectPooler.ObjectPoolerInstance.GetBullet();
+        shot.transform.position = m_muzzle.transform.position;
+        shot.transform.rotation = m_muzzle.transform.rotation;
     }
 
 

@@ -18,21 +18,21 @@ public class EnemyPoller : MonoBehaviour
     {
         for (int counter = 0; counter < EnemyAmount; counter++)
         {
-            GameObject Police = Instantiate(EnemyPrefab);
-            Police.transform.SetParent(this.transform);
-            Police.SetActive(false);
-            Enemies.Add(Police);
+            GameObject enemy = Instantiate(EnemyPrefab);
+            enemy.transform.SetParent(this.transform);
+            enemy.SetActive(false);
+            Enemies.Add(enemy);
         }
     }
 
     public GameObject GetEnemy()
     {
-        foreach (GameObject police in Enemies)
+        foreach (GameObject pooledEnemy in Enemies)
         {
-            if (police.activeInHierarchy == false)
+            if (pooledEnemy.activeInHierarchy == false)
             {
-                police.SetActive(true);
-                return police;
+                pooledEnemy.SetActive(true);
+                return pooledEnemy;
             }
 
         }

@@ -132,8 +132,8 @@ public class LeaderBoardManager : MonoBehaviour {
 	private void OnScoreSubmitted(GK_LeaderboardResult result) {
 		if(result.IsSucceeded) {
 			// Reads the current player's all-time score among friends.
-			GK_Score s = result.Leaderboard.GetCurrentPlayerScore(GK_TimeSpan.ALL_TIME, GK_CollectionType.FRIENDS);
-			IOSNativePopUpManager.showMessage ("Leaderboard " + s.LongScore, "Score: " + s.LongScore + "\nRank:" + s.Rank);
+			GK_Score score = result.Leaderboard.GetCurrentPlayerScore(GK_TimeSpan.ALL_TIME, GK_CollectionType.FRIENDS);
+			IOSNativePopUpManager.showMessage ("Leaderboard " + score.LongScore, "Score: " + score.LongScore + "\nRank:" + score.Rank);
 		}
 	}
 	

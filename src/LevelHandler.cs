@@ -337,12 +337,12 @@ public class LevelHandler : MonoBehaviour
 	{
 		if (_HasTimer) 
 		{
-			int x = 0;
+			int percent = 0;
 			if (imageCompTimer.fillAmount != 1) 
 			{
 				imageCompTimer.fillAmount = imageCompTimer.fillAmount + Time.deltaTime *speedTimer;
-				x = (int)(imageCompTimer.fillAmount * 100);
-				if (x > 99 && x <= 100) 
+				percent = (int)(imageCompTimer.fillAmount * 100);
+				if (percent > 99 && percent <= 100) 
 				{
 					FailCall ();
 					if(AdsPlugin.Instance)

@@ -35,7 +35,7 @@ public class LevelIndication : MonoBehaviour {
 	public Text text;
 	public Image imageComp;
 	public float speed = 0.2f;
-	private int a;
+	private int percent;
 
  
 	void OnTriggerStay(Collider other)
@@ -55,7 +55,7 @@ public class LevelIndication : MonoBehaviour {
 		{
 			LoadingWin.SetActive (false);
 			imageComp.fillAmount = 0;
-			a = 0;
+			percent = 0;
 		}
 	}
 
@@ -66,15 +66,15 @@ public class LevelIndication : MonoBehaviour {
 		if (imageComp.fillAmount != 1) 
 		{
 			imageComp.fillAmount = imageComp.fillAmount + Time.deltaTime *speed;
-			a = (int)(imageComp.fillAmount * 100);
-			if (a > 99 && a <= 100) 
+			percent = (int)(imageComp.fillAmount * 100);
+			if (percent > 99 && percent <= 100) 
 			{
 				
 				LoadingWin.SetActive (false);
 				LevelData.Instance.PlayLevel (levelnumber);
 				PlayerPrefs.SetInt ("RestartValue", levelnumber);
 			}
-			text.text = a + "%";
+			text.text = percent + "%";
 		}else
 		{
 			imageComp.fillAmount = 0;

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class Loading : MonoBehaviour {
 
 	public Image bar;
-	AsyncOperation a;
+	AsyncOperation operation;
 	
 	bool isAdd;
 	// Use this for initialization
@@ -16,26 +16,26 @@ public class Loading : MonoBehaviour {
 	}
 	public void levelName(string levelName)
 	{
-		a=Application.LoadLevelAsync(levelName);
+		operation=Application.LoadLevelAsync(levelName);
 	}
 
 	public void levelName(int levelNo)
 	{
-		a=Application.LoadLevelAsync(levelNo);
+		operation=Application.LoadLevelAsync(levelNo);
 	}
 	// Update is called once per frame
 	void Update () {
-		// Update reads a directly, so levelName must run before the first frame.
-		bar.fillAmount=a.progress;
+		// Update reads operation directly, so levelName must run before the first frame.
+		bar.fillAmount=operation.progress;
 
-		if(a.progress>.5f && isAdd==false)
+		if(operation.progress>.5f && isAdd==false)
 		{
 			isAdd=true;
 		}
 
 
 
-		if(a.isDone)
+		if(operation.isDone)
 		{
 			Destroy(this.gameObject);
 		}

@@ -15,12 +15,12 @@ public class flyControl : MonoBehaviour {
 	
 	void Update () {
 		Vector3 moveVector = transform.forward * baseSpeed;
-		float tempY = CnControls.CnInputManager.GetAxis("VerticalJoystick");
-		print ("V Value=="+tempY);
-		if(tempY < 0.0f)
-			tempY = 0.0f;
+		float vertical = CnControls.CnInputManager.GetAxis("VerticalJoystick");
+		print ("V Value=="+vertical);
+		if(vertical < 0.0f)
+			vertical = 0.0f;
 
-		Vector3 rotVector = new Vector3(CnControls.CnInputManager.GetAxis("HorizontalJoystick"), tempY);
+		Vector3 rotVector = new Vector3(CnControls.CnInputManager.GetAxis("HorizontalJoystick"), vertical);
 		Vector3 xTurn = rotVector.x * transform.right * rotSpeedX * Time.deltaTime;
 		Vector3 yTurn = rotVector.y * transform.up * rotSpeedY * Time.deltaTime;
 		Vector3 rotV = xTurn + yTurn;

@@ -1097,7 +1097,7 @@ public class AdsPlugin : MonoBehaviour {
 
 	#endregion
 
-	#region "AdMobCallbacks"
+	#region "ChartBoostRewardedCallbacks"
 
 	void didFailToLoadRewardedVideo(CBLocation location, CBImpressionError error) {
 		AddLog(String.Format("didFailToLoadRewardedVideo: {0} at location {1}", error, location));

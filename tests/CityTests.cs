@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 19-31: the city "SmallCity (Touch)", then the rules they rest on.
+// The city "SmallCity (Touch)", then the rules its play rests on.
 public class CityTests : Harness
 {
 	static void Enter() => Run("frames 3", "send Canvas PlayButtonClicked", "frames 5");

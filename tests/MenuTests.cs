@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 1-8: the main menu.
+// The main menu.
 public class MenuTests : Harness
 {
 	static void Pay() => typeof(UM_InAppPurchaseManager).GetField("paid", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, true);

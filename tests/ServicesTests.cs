@@ -6,7 +6,7 @@ using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
-// Jobs 9-18: the services plug-in, popups, the integration panel, start-up links and the leaderboard.
+// The services plug-in, popups, the integration panel, start-up links and the leaderboard.
 public class ServicesTests : Harness
 {
 	[Fact]

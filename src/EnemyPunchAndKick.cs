@@ -20,7 +20,7 @@ public class EnemyPunchAndKick : MonoBehaviour
     //In case of Enemy it is Applied to the Collider of the Hand or the Foot
     private void OnTriggerEnter(Collider other)
     {
-        hitTag = other.gameObject.tag.ToString();
+        hitTag = other.gameObject.tag;
         
         if(hitTag == "Player")
         {

@@ -48,7 +48,7 @@ public class Health : MonoBehaviour
     
     private void OnTriggerEnter(Collider other)
     {
-        hitTag = other.gameObject.tag.ToString();
+        hitTag = other.gameObject.tag;
         
 
 

@@ -35,7 +35,7 @@ public class NewHealthScript : MonoBehaviour {
 	}
 	void OnTriggerEnter(Collider other)
 	{
-		hitTagName = other.gameObject.tag.ToString ();
+		hitTagName = other.gameObject.tag;
 
 		if (hitTagName == "Player") 
 		{

@@ -36,12 +36,12 @@ public class PlayerDamage : MonoBehaviour {
 	{
 		
 		hitName = other.gameObject.name;
-		hitTag  = other.gameObject.tag.ToString ();
+		hitTag  = other.gameObject.tag;
 
 	} 
 	void OnTriggerEnter(Collider other)
 	{
-		hitTag = other.gameObject.tag.ToString ();
+		hitTag = other.gameObject.tag;
 
 		if (hitTag == "enemy" || hitTag == "bullets") 
 		{

@@ -29,7 +29,7 @@ public class punchAndkickScript : MonoBehaviour
 
 	void OnTriggerEnter(Collider other)
 	{
-		hitTag = other.gameObject.tag.ToString ();
+		hitTag = other.gameObject.tag;
 
 		if (hitTag == "enemy" || hitTag == "Human" || hitTag == "HumanWomen") 
 		{
